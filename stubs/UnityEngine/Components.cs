@@ -53,6 +53,5 @@ namespace UnityEngine
 
     public class Texture2D : Object
     {
-        public byte[] bytes;
     }
 }

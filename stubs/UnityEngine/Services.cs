@@ -110,7 +110,7 @@ namespace UnityEngine
                 {
                     byte[] bytes = client.GetByteArrayAsync(url).Result;
                     text = Encoding.UTF8.GetString(bytes);
-                    texture = new Texture2D { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), bytes = bytes };
+                    texture = new Texture2D { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath) };
                 }
             }
             catch (Exception)
