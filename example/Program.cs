@@ -197,10 +197,9 @@ public static class Program
         sound.soundOff = new Sprite { name = "soundOff" };
         Pin(Button("Rate", "rateButton", interfata, 0, 0, 0, 1.5f), PlaceButtonOnScreen.OrientationX.Right, PlaceButtonOnScreen.OrientationY.Top);
         Pin(Button("MoreGames", "doMoreGames", interfata, 0, 0, 0, 1.5f), PlaceButtonOnScreen.OrientationX.Right, PlaceButtonOnScreen.OrientationY.Bottom);
-        GameObject glitter = Make("Glitter", interfata, 5, 3, -1);
-        glitter.AddComponent<SpriteRenderer>().sprite = new Sprite { name = "glitter" };
-        glitter.AddComponent<Glitter>();
-        glitter.transform.localScale = new Vector3(0, 0, 0);
+        GameObject glitter = UnityEngine.Object.Instantiate(Resources.Load("Glitter")) as GameObject;
+        glitter.transform.SetParent(interfata);
+        glitter.transform.localPosition = new Vector3(5, 3, -1);
         ExitScreen exit = Make("ExitScreen", null, 0, 0, 0).AddComponent<ExitScreen>();
         exit.container = Make("Container", exit.transform, 0, 0, 0);
         exit.icon = Button("Icon", "promoLink", exit.container.transform, 0, 1, -2, 3);
