@@ -35,6 +35,7 @@ public class ButtonPulse : MonoBehaviour
             else
             {
                 delayTime = 0;
+                effectDone = false;
                 GetComponent<ButtonAction>().callback.Invoke();
             }
         }

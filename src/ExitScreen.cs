@@ -62,7 +62,6 @@ public class ExitScreen : MonoBehaviour
     {
         www = new WWW(xmlLink);
         yield return www;
-        xmlLoaded = true;
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
         xmlDoc.LoadXml(www.text);
@@ -80,6 +79,7 @@ public class ExitScreen : MonoBehaviour
             marketLinks[count] = node.SelectSingleNode("storeLink").InnerText;
             count++;
         }
+        xmlLoaded = true;
         GetNewItem();
     }
 
@@ -154,6 +154,10 @@ public class ExitScreen : MonoBehaviour
                 if (hit.transform.tag == "promoLink")
                 {   
                     iconHit = true;
+                }
+                else
+                {
+                    iconHit = false;
                 }
             }
             else

@@ -34,6 +34,14 @@ public class HouseAdTests : Game
         }
     }
 
+    [Fact]
+    public void AListThatFailsToLoadLeavesTheExitScreenWorking()
+    {
+        Start(Directory.CreateTempSubdirectory().FullName);
+        Assert.DoesNotContain("NullReferenceException", Run("back", "tap No", "back"));
+        Assert.NotNull(Find("Yes"));
+    }
+
     // A folder with a kidsGames.xml of the games given as "marketID priority".
     static string Games(params string[] games)
     {
