@@ -39,7 +39,7 @@ public class PiecePuzzle : MonoBehaviour
             }
             else
             {
-                transform.localScale = transform.transform.localScale =transform.localScale= Vector3.Lerp(transform.localScale, new Vector3(1, 1, 1), Time.deltaTime * scaleSpeed * 2);
+                transform.localScale = Vector3.Lerp(transform.localScale, new Vector3(1, 1, 1), Time.deltaTime * scaleSpeed * 2);
                 transform.position = Vector3.Lerp(transform.position, puzzleManager.GetComponent<PuzzleManager>().snapPieces[pieceID].transform.position, Time.deltaTime * returnSpeed * 5);
             }
         }
