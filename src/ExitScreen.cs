@@ -127,8 +127,7 @@ public class ExitScreen : MonoBehaviour
         imageWWW = new WWW(imageLink);
         yield return imageWWW;
         Debug.Log("gotNewIcon");
-        Sprite spr = new Sprite();
-        spr = Sprite.Create(imageWWW.texture, new Rect(0, 0, 512, 512), new Vector2(0.512f, 0.512f), 100f);
+        Sprite spr = Sprite.Create(imageWWW.texture, new Rect(0, 0, 512, 512), new Vector2(0.512f, 0.512f), 100f);
         icon.GetComponent<SpriteRenderer>().sprite = spr;
         iconLoaded = true;
     }
