@@ -62,7 +62,7 @@ public class TitleScreen : MonoBehaviour {
 				for(int j = 0;j < levelsDone.Length;j++)
 				{
 					string levelString =  (j + 1).ToString() ;
-					if(levelContainer.transform.GetChild(i).gameObject.name == levelString.ToString())
+					if(levelContainer.transform.GetChild(i).gameObject.name == levelString)
 					{
 						if(levelsDone[j] > 0)
 						{
