@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (not Unity itself): UnityEvent, and the UI namespace that a script names.
+// Stand-in for the Unity engine (not Unity itself): UnityEvent.
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
@@ -21,8 +21,4 @@ namespace UnityEngine.Events
     public class UnityEvent<T0>
     {
     }
-}
-
-namespace UnityEngine.UI
-{
 }
